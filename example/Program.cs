@@ -11,25 +11,25 @@ new RebindArtificer.RebindArtificer().OnEnable();
 new RainWorld().OnModsInit();
 OptionInterface options = MachineConnector.registeredOIs[RebindArtificer.RebindArtificer.MOD_ID];
 options.Initialize();
-var labels = options.Tabs[0].items.OfType<OpLabel>();
-foreach (OpLabel label in labels)
+var items = options.Tabs[0].items;
+foreach (OpLabel label in items.OfType<OpLabel>())
 {
     Console.WriteLine(label.text);
 }
-OpCheckBox checkBox = options.Tabs[0].items.OfType<OpCheckBox>().Single();
+OpCheckBox checkBox = items.OfType<OpCheckBox>().Single();
 string line;
 while ((line = Console.ReadLine()) != null)
 {
     string[] words = line.Split(' ');
     if (words[0] == "key")
     {
-        options.Tabs[0].items.OfType<OpKeyBinder>().ElementAt(int.Parse(words[1])).configurable.Value = Enum.Parse<KeyCode>(words[2]);
+        items.OfType<OpKeyBinder>().ElementAt(int.Parse(words[1])).configurable.Value = Enum.Parse<KeyCode>(words[2]);
     }
     else if (words[0] == "disable")
     {
         checkBox.value = words[1];
         options.Update();
-        Console.WriteLine(labels.ElementAt(8).text);
+        Console.WriteLine(items.OfType<OpLabel>().Last(label => label.text.StartsWith("The regular")).text);
         checkBox.configurable.Value = words[1] == "true";
     }
     else if (words[0] == "frame")
