@@ -30,7 +30,7 @@ namespace RebindArtificer
         private void ArtificerRebindHook(On.Player.orig_ClassMechanicsArtificer orig, Player self)
         {
             bool forceGrab = false;
-            bool forcePressed = false;
+            bool forceRelease = false;
 
             if (self.SlugCatClass == MoreSlugcats.MoreSlugcatsEnums.SlugcatStatsName.Artificer || Expedition.ExpeditionGame.explosivejump)
             {
@@ -47,7 +47,7 @@ namespace RebindArtificer
                     if (self.input[0].pckp)
                     {
                         self.input[0].pckp = false;
-                        forcePressed = true;
+                        forceRelease = true;
                     }
                 }
             }
@@ -59,7 +59,7 @@ namespace RebindArtificer
                 self.input[0].pckp = false;
             }
 
-            if (forcePressed)
+            if (forceRelease)
             {
                 self.input[0].pckp = true;
             }
