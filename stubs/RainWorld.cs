@@ -20,7 +20,7 @@ namespace UnityEngine
 {
     public enum KeyCode
     {
-        None, C, LeftShift
+        None, C
     }
 
     public struct Vector2
