@@ -102,7 +102,7 @@ namespace RebindArtificer
                 new OpLabel(new UnityEngine.Vector2(200f,460f), new UnityEngine.Vector2(200f,15f), "Select a button you want to hold instead of the grab key when performing an explosive jump:")
             });
 
-            for (int playerNumber = 0; playerNumber < 4; playerNumber++)
+            for (int playerNumber = 0; playerNumber < ArtificerKey.Length; playerNumber++)
             {
                 mainTab.AddItems(new UIelement[]
                 {
